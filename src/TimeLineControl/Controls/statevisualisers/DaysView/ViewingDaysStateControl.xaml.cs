@@ -1,0 +1,66 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace TimeLineControl {
+    public partial class ViewingDaysStateControl : UserControl, IStateControl, IDisposable
+    {
+        public static readonly DependencyProperty ItemsDataTemplateProperty =            DependencyProperty.Register("ItemsDataTemplate", typeof(DataTemplate), typeof(ViewingDaysStateControl), new FrameworkPropertyMetadata(null, new PropertyChangedCallback(OnItemsDataTemplateChanged)));
+        public Action NavigateUpAction { get; set; }
+        public Action NavigateDownAction { get; set; }
+        public DateTime CurrentViewingDate { get; set; }
+        public TimeLineControl Parent { private get; set; }
+
+        public ViewingDaysStateControl() {
+            InitializeComponent();
+        }
+        public DataTemplate ItemsDataTemplate {
+            get { return (DataTemplate)this.GetValue(ItemsDataTemplateProperty); }
+            set { this.SetValue(ItemsDataTemplateProperty, value); }
+        }
+        private static void OnItemsDataTemplateChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) { }
+
+        public void ReDraw(List<ITimeLineItem> timeLineItems) {
+            if (timeLineItems != null) {
+                this.CreateBreadCrumb();
+                this.grid.Children.Clear();
+                this.grid.Height = this.Height - 50;
+                this.lblDetails.Content = string.Format("1-{0} {1} {2}", ExtensionMethods.DaysOfMonth(this.CurrentViewingDate), DataHelper.GetNameOfMonth(this.CurrentViewingDate.Month), this.CurrentViewingDate.Year);
+
+                var dv = new DaysView {
+                    ItemsDataTemplate = this.ItemsDataTemplate,
+                    Height = this.Height - this.spButtons.Height,
+                    Width = this.grid.Width,
+                    CurrentViewingDate = this.CurrentViewingDate,
+                    TimeLineItems = timeLineItems
+                };
+                dv.ViewDateEvent += dv_ViewDateEvent;
+                dv.Loaded += (s, e) => dv.Draw();
+                this.grid.Children.Add(dv);
+            }
+        }
+        private void dv_ViewDateEvent(object sender, DateEventArgs e) {
+            this.CurrentViewingDate = e.CurrentViewingDate;
+            this.NavigateDownAction.Invoke();
+        }
+        private void NavigateUp_Click(object sender, RoutedEventArgs e) {
+            this.NavigateUpAction.Invoke();
+        }
+        
+        private void CreateBreadCrumb() {
+            this.breadCrumbContainer.Children.Clear();
+            var breadCrumb = new BreadCrumb() {
+                Parent = this.Parent,
+                NavigateArgs = new NavigateArgs(this.CurrentViewingDate, NavigatingToSource.DaysOfMonth),
+            };
+            this.breadCrumbContainer.Children.Add(breadCrumb);
+        }
+
+        public void Dispose() {
+            foreach (DaysView dv in this.grid.Children) {
+                dv.ViewDateEvent -= dv_ViewDateEvent;
+            }
+        }
+    }
+}
