@@ -70,12 +70,22 @@ namespace TimeLineControl {
                     bar.SetValue(Grid.RowProperty, 0);
                     this.grid.Children.Add(bar);
                 }
+                if (this.ShouldStretchToFit) this.grid.Children.Add(this.CreateButton(monthIndex, month, payload.Count > 0));
             }
             this.initialised = true;
         }
         private void OnViewDateEvent(DateTime currentViewingDate) {
             var handler = this.ViewDateEvent;
             if (handler != null) handler(this, new DateEventArgs(currentViewingDate));
+        }
+        private Button CreateButton(int year, int column, bool hasItems) {
+            var btn = new Button();
+            btn.Content = year;
+            btn.Click += (s, e) => this.OnViewDateEvent(new DateTime(year, 1, 1));
+            btn.IsEnabled = hasItems;
+            btn.SetValue(Grid.RowProperty, 1);
+            btn.SetValue(Grid.ColumnProperty, column);
+            return btn;
         }
         private void Button_Click(object sender, RoutedEventArgs e) {
             this.OnViewDateEvent(new DateTime(this.yearsForDecade[9], 1, 1));
