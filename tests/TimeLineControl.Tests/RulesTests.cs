@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TimeLineControl;
 using Xunit;
 
 namespace TimeLineControl.Tests
