@@ -128,6 +128,7 @@ namespace TimeLineControl
 
             if (itemsToShow != null)
             {
+                this.lst.SelectedIndex = -1;
                 this.lst.ItemsSource = itemsToShow;
                 this.pop.IsOpen = true;
             }
@@ -145,6 +146,7 @@ namespace TimeLineControl
 
         private void lst_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            if (this.lst.SelectedItem == null) return;
             pop.IsOpen = false;
             //send an event declaring that an item has been selected
             TimeLineArgs p = new TimeLineArgs(TimeLineItemClickedEvent, (ITimeLineItem)this.lst.SelectedItem);
