@@ -29,11 +29,11 @@ namespace TimeLineControl
             remove { RemoveHandler(TimeLineItemClickedEvent, value); }
         }
 
-        private int bh = 0;
+        private int maximumItemsForGraphAcrossAllBars = 0;
         public int MaximumItemsForGraphAcrossAllBars
         {
-            get { return bh; }
-            set { bh = value; }
+            get { return maximumItemsForGraphAcrossAllBars; }
+            set { maximumItemsForGraphAcrossAllBars = value; }
         }
 
         public static readonly DependencyProperty ItemsDataTemplateProperty = DependencyProperty.Register(
@@ -81,7 +81,7 @@ namespace TimeLineControl
                     r.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     r.Fill = this.barBrushes[count % this.barBrushes.Length];
                     r.SetValue(Canvas.LeftProperty, (double)1);
-                    r.SetValue(Canvas.BottomProperty, (double)(count * r.Height));
+                    r.SetValue(Canvas.BottomProperty, count * r.Height);
                     r.Tag = this.TimeLineItems[count];
                     r.ToolTip = string.Format("Description {0}\r\nItemTime : {1}", this.TimeLineItems[count].Description, this.TimeLineItems[count].ItemTime);
                     r.MouseDown += new MouseButtonEventHandler(Item_MouseDown);
