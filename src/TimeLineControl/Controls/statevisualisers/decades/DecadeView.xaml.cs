@@ -41,7 +41,7 @@ namespace TimeLineControl {
             if (this.TimeLineItems.Count() == 0) return;
             if (this.initialised) return;
             this.grid.Children.Clear();
-            int ioHeight = (int)this.Height - 35;
+            int barHeight = (int)this.Height - 35;
             int yMax = 0;
             List<ITimeLineItem> payload;
             var itemsByKey = new Dictionary<int, List<ITimeLineItem>>();
@@ -55,22 +55,22 @@ namespace TimeLineControl {
                 itemsByKey.Add(this.yearsForDecade[i], payload);
             }
             if (itemsByKey.Count > 0) yMax = itemsByKey.Select(x => x.Value.Count).Max();
-            for (int month = 0; month < 10; month++) {
-                int monthIndex = this.yearsForDecade[month];
+            for (int column = 0; column < 10; column++) {
+                int year = this.yearsForDecade[column];
                 payload = null;
-                if (itemsByKey.TryGetValue(monthIndex, out payload)) {
+                if (itemsByKey.TryGetValue(year, out payload)) {
                     var bar = new ItemsBar();
                     bar.ItemsDataTemplate = this.ItemsDataTemplate;
-                    bar.Height = ioHeight;
+                    bar.Height = barHeight;
                     bar.Width = this.grid.ColumnDefinitions[0].Width.Value;
                     bar.TimeLineItems = payload;
                     bar.MaximumItemsForGraphAcrossAllBars = yMax;
                     bar.Loaded += (object s, RoutedEventArgs e) => bar.Draw();
-                    bar.SetValue(Grid.ColumnProperty, month);
+                    bar.SetValue(Grid.ColumnProperty, column);
                     bar.SetValue(Grid.RowProperty, 0);
                     this.grid.Children.Add(bar);
                 }
-                if (this.ShouldStretchToFit) this.grid.Children.Add(this.CreateButton(monthIndex, month, payload.Count > 0));
+                if (this.ShouldStretchToFit) this.grid.Children.Add(this.CreateButton(year, column, payload.Count > 0));
             }
             this.initialised = true;
         }

@@ -30,7 +30,7 @@ namespace TimeLineControl {
             if (this.TimeLineItems.Count() == 0) return;
             if (this.initialised) return;
             this.grid.Children.Clear();
-            int ioHeight = (int)this.Height - 35;
+            int barHeight = (int)this.Height - 35;
             int yMax = 0;
             double width = this.ActualWidth / 12 > 70 ? this.ActualWidth / 12 : 70;
             foreach (ColumnDefinition columnDefinition in this.grid.ColumnDefinitions) {
@@ -46,7 +46,7 @@ namespace TimeLineControl {
                 if (this.itemsByKey.TryGetValue(month, out payload)) {
                     var bar = new ItemsBar();
                     bar.ItemsDataTemplate = this.ItemsDataTemplate;
-                    bar.Height = ioHeight;
+                    bar.Height = barHeight;
                     bar.Width = width;
                     bar.TimeLineItems = payload;
                     bar.MaximumItemsForGraphAcrossAllBars = yMax;
