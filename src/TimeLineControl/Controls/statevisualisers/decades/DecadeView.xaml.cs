@@ -45,7 +45,7 @@ namespace TimeLineControl {
             int yMax = 0;
             List<ITimeLineItem> payload;
             var itemsByKey = new Dictionary<int, List<ITimeLineItem>>();
-            double width = 15;
+            double width = TimeLineControl.PREFERRED_DECADE_WIDTH;
             if (this.ShouldStretchToFit) width = this.ActualWidth / 10;
             foreach (ColumnDefinition columnDefinition in this.grid.ColumnDefinitions) {
                 columnDefinition.Width = new GridLength(width, GridUnitType.Pixel);
