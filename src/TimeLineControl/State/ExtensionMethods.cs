@@ -16,9 +16,9 @@ namespace TimeLineControl
         public static int DaysOfMonth(this DateTime datetime)
         {
             DateTime nextFirstOfMonth = new DateTime(datetime.Year, datetime.Month, 1).AddMonths(1);
-            DateTime oneMonthsTime = nextFirstOfMonth.AddDays(-1);
+            DateTime lastDayOfMonth = nextFirstOfMonth.AddDays(-1);
 
-            return oneMonthsTime.Day;
+            return lastDayOfMonth.Day;
         }
 
         public static List<ITimeLineItem> SortList(this List<ITimeLineItem> timeLineItems)
